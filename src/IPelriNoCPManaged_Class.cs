@@ -100,7 +100,7 @@ namespace Pelrino.CP.QR.Helper
 
                     // Generate QR code as Base64 string
                     string qrCodeBase64 = qrCode.GetGraphic(16, darkColorHtmlHex: foreColor, lightColorHtmlHex: backColor,
-                                                            drawQuietZones: false, imageType: Base64QRCode.ImageType.Png);
+                                                            drawQuietZones: false, imgType: Base64QRCode.ImageType.Png);
 
                     // Convert Base64 string to Image
                     byte[] imageBytes = Convert.FromBase64String(qrCodeBase64);

@@ -75,6 +75,13 @@ namespace Pelrino.CP.QR.Helper
         }
     }
 
+    public class MSLocationInfo
+    {
+        public string City { get; set; }
+        public string Region { get; set; }
+        public string CountryCode { get; set; }
+    }
+
     public class MSSessionAction
     {
         public Guid SessionActionId { get; set; }
@@ -204,6 +211,13 @@ namespace Pelrino.CP.QR.Helper
 
         [DispId(4)]
         void ShowSessions(string userId);
+    }
+
+    [Guid("0133CABD-42B6-4216-BC32-0000000003F6")]
+    [ComVisible(true)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface IPelriNoCPManaged_Events
+    {
     }
 
     /// <summary>
