@@ -54,7 +54,6 @@ namespace Pelrino.CP.QR.Helper
             this.Name = "frmQRCode";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "QR Code";
-            this.Load += new System.EventHandler(this.frmQRCode_Load);
             ((System.ComponentModel.ISupportInitialize)(this.picQRCode)).EndInit();
             this.ResumeLayout(false);
 

@@ -17,11 +17,20 @@ namespace Pelrino.CP.QR.Helper
             InitializeComponent();
         }
 
-        private void frmQRCode_Load(object sender, EventArgs e)
+        /// <summary>
+        /// The picture is loaded as the window is made visible, inside Show(), so that a null or
+        /// bad string throws to the caller of Show(). Mono raises Load from a window message, where
+        /// the failure would not reach that caller.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
         {
-            byte[] imageBytes = Convert.FromBase64String(strqrCodeBase64);
-            picQRCode.Image = Image.FromStream(new MemoryStream(imageBytes));
-            ClientSize = picQRCode.Image.Size;
+            if (value)
+            {
+                byte[] imageBytes = Convert.FromBase64String(strqrCodeBase64);
+                picQRCode.Image = Image.FromStream(new MemoryStream(imageBytes));
+                ClientSize = picQRCode.Image.Size;
+            }
+            base.SetVisibleCore(value);
         }
     }
 }
