@@ -69,6 +69,7 @@ namespace Pelrino.CP.QR.Helper
                 Message         = this.Message,
                 InternalMessage = this.InternalMessage,
                 Code            = this.Code,
+                Success         = this.Success,
                 Errors          = this.Errors,
                 Data            = this.Data
             };
@@ -85,6 +86,7 @@ namespace Pelrino.CP.QR.Helper
                 Message         = this.Message,
                 InternalMessage = this.InternalMessage,
                 Code            = this.Code,
+                Success         = this.Success,
                 Errors          = this.Errors,
                 Data            = (TNewType) (object) Data
             };

@@ -19,10 +19,12 @@ namespace Pelrino.CP.QR.Helper.Tests
         }
 
         [Fact]
-        public void ToGenericThrowsForDataOfAnotherType()
+        public void ConversionsKeepSuccessAndToGenericThrowsForDataOfAnotherType()
         {
-            MSReturn<object> reply = new MSReturn { Data = "text" };
+            MSReturn<object> reply = new MSReturn { Data = "text", Success = true };
             Assert.Equal("text", reply.ToGeneric<string>().Data);
+            Assert.True(reply.ToGeneric<string>().Success);
+            Assert.True(new MSReturn<int>(200) { Success = true }.ToBase().Success);
             Assert.Throws<InvalidCastException>(() => reply.ToGeneric<int>());
         }
     }
