@@ -51,12 +51,15 @@ namespace Pelrino.CP.QR.Helper
                     using (Graphics g = Graphics.FromImage(bmp))
                     {
                         g.Clear(Color.White);
-                        var format = new StringFormat
+                        using (var format = new StringFormat
                         {
                             Alignment = StringAlignment.Center,
                             LineAlignment = StringAlignment.Center
-                        };
-                        g.DrawString("Invalid URL", new Font("Arial", 12), Brushes.Black, new RectangleF(0, 0, 128, 128), format);
+                        })
+                        using (var font = new Font("Arial", 12))
+                        {
+                            g.DrawString("Invalid URL", font, Brushes.Black, new RectangleF(0, 0, 128, 128), format);
+                        }
                         using (var stream = new MemoryStream())
                         {
                             bmp.Save(stream, ImageFormat.Png);
@@ -74,12 +77,15 @@ namespace Pelrino.CP.QR.Helper
                     using (Graphics g = Graphics.FromImage(bmp))
                     {
                         g.Clear(Color.White);
-                        var format = new StringFormat
+                        using (var format = new StringFormat
                         {
                             Alignment = StringAlignment.Center,
                             LineAlignment = StringAlignment.Center
-                        };
-                        g.DrawString(strUrl.Substring(9), new Font("Arial", 12), Brushes.Black, new RectangleF(0, 0, 128, 128), format);
+                        })
+                        using (var font = new Font("Arial", 12))
+                        {
+                            g.DrawString(strUrl.Substring(9), font, Brushes.Black, new RectangleF(0, 0, 128, 128), format);
+                        }
                         using (var stream = new MemoryStream())
                         {
                             bmp.Save(stream, ImageFormat.Png);
