@@ -146,7 +146,7 @@ namespace Pelrino.CP.QR.Helper
                             using (Image logoImage = Image.FromStream(new MemoryStream(Convert.FromBase64String(logoBase64))))
                             {
                                 // The logo is always drawn at 128x128, whatever its source size.
-                                using (Image resizedImage = new Bitmap(logoImage, new Size(128, 128)))
+                                using (Bitmap resizedImage = new Bitmap(logoImage, new Size(128, 128)))
                                 {
 
                                     // walk through the image and convert it to grayscale if needed
@@ -156,14 +156,14 @@ namespace Pelrino.CP.QR.Helper
                                         {
                                             for (int x = 0; x < resizedImage.Width; x++)
                                             {
-                                                Color pixel = ((Bitmap)resizedImage).GetPixel(x, y);
+                                                Color pixel = resizedImage.GetPixel(x, y);
                                                 // The weights add up to 1.0, so the result stays
                                                 // between 0 and 255. A pure red pixel (255,0,0)
                                                 // becomes 76. Alpha is kept so transparent areas
                                                 // stay transparent.
                                                 int grayValue = (int)(pixel.R * 0.3 + pixel.G * 0.59 + pixel.B * 0.11);
                                                 Color grayPixel = Color.FromArgb(pixel.A, grayValue, grayValue, grayValue);
-                                                ((Bitmap)resizedImage).SetPixel(x, y, grayPixel);
+                                                resizedImage.SetPixel(x, y, grayPixel);
                                             }
                                         }
                                     }
